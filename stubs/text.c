@@ -117,29 +117,14 @@ API(void, CText, SetY0, (Text *t, float y)) { t->y = y; }
 API(void, CText, SetAngle0, (Text *t, float angle)) { t->angle = angle; }
 API(void, CText, SetAngleRad0, (Text *t, float angle)) { t->angle = angle * 180 / PI; }
 
-API(void, CText, SetSize0, (Text *t, float size))
-{
-	t->size = size;
-	layout(t);
-}
+/* A setter that lays the text out again. */
+#define LAYOUT_SETTER(name, type, field) API(void, CText, name, (Text *t, type value)) { t->field = value; layout(t); }
 
-API(void, CText, SetSpacing0, (Text *t, float spacing))
-{
-	t->spacing = spacing;
-	layout(t);
-}
-
-API(void, CText, SetLineSpacing0, (Text *t, float spacing))
-{
-	t->lineSpacing = spacing;
-	layout(t);
-}
-
-API(void, CText, SetAlignment0, (Text *t, int mode))
-{
-	t->alignment = mode;
-	layout(t);
-}
+LAYOUT_SETTER(SetSize0, float, size)
+LAYOUT_SETTER(SetSpacing0, float, spacing)
+LAYOUT_SETTER(SetLineSpacing0, float, lineSpacing)
+LAYOUT_SETTER(SetAlignment0, int, alignment)
+LAYOUT_SETTER(SetMaxWidth0, float, maxWidth)
 
 API(void, CText, SetDepth0, (Text *t, int depth))
 {
@@ -177,12 +162,6 @@ API(void, CText, SetTransparency0, (Text *t, int mode))
 	if (mode != t->transparency)
 		t->transparencyChanged = 1;
 	t->transparency = mode;
-}
-
-API(void, CText, SetMaxWidth0, (Text *t, float width))
-{
-	t->maxWidth = width;
-	layout(t);
 }
 
 API(void, CText, SetBold0, (Text *t, int bold)) { t->bold = bold; }
