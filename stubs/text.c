@@ -234,6 +234,7 @@ API(void, CText, SetExtendedFontImage0, (Text *t, void *image))
 API(void, CText, Refresh0, (Text *t)) { layout(t); }
 API(float, CText, GetX0, (Text *t)) { return t->x; }
 API(float, CText, GetY0, (Text *t)) { return t->y; }
+/* Text has no Z of its own to set: it follows the depth. */
 API(float, CText, GetZ0, (Text *t)) { return t->depth; }
 API(float, CText, GetAngle0, (Text *t)) { return t->angle; }
 API(float, CText, GetAngleRad0, (Text *t)) { return t->angle * PI / 180; }
