@@ -22,6 +22,14 @@ void list_remove(List *list, void *item);
 /* The wrappers' finalizers release objects on their own thread: the shared tables take this. */
 extern pthread_mutex_t engine_lock;
 
+/* Returns a change flag and turns it off. */
+static inline int take_flag(int *flag)
+{
+	int value = *flag;
+	*flag = 0;
+	return value;
+}
+
 typedef struct { char name[64]; int x, y, width, height; } SubImage;
 
 typedef struct Image Image;

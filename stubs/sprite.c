@@ -334,19 +334,8 @@ API(int, CSprite, GetDepthChanged, (Sprite *s)) { return s->depthChanged; }
 API(int, CSprite, GetTextureChanged, (Sprite *s)) { return s->textureChanged; }
 API(int, CSprite, GetTransparencyChanged, (Sprite *s)) { return s->transparencyChanged; }
 
-API(int, CSprite, CheckDepthChanged, (Sprite *s))
-{
-	int changed = s->depthChanged;
-	s->depthChanged = 0;
-	return changed;
-}
-
-API(int, CSprite, CheckTextureChanged, (Sprite *s))
-{
-	int changed = s->textureChanged;
-	s->textureChanged = 0;
-	return changed;
-}
+API(int, CSprite, CheckDepthChanged, (Sprite *s)) { return take_flag(&s->depthChanged); }
+API(int, CSprite, CheckTextureChanged, (Sprite *s)) { return take_flag(&s->textureChanged); }
 
 API(int, CSprite, GetVisible, (Sprite *s)) { return s->visible; }
 API(int, CSprite, GetActive, (Sprite *s)) { return s->active; }

@@ -252,12 +252,7 @@ API(float, CText, GetSize0, (Text *t)) { return t->size; }
 API(float, CText, GetSpacing0, (Text *t)) { return t->spacing; }
 API(float, CText, GetLineSpacing0, (Text *t)) { return t->lineSpacing; }
 
-API(int, CText, CheckDepthChanged0, (Text *t))
-{
-	int changed = t->depthChanged;
-	t->depthChanged = 0;
-	return changed;
-}
+API(int, CText, CheckDepthChanged0, (Text *t)) { return take_flag(&t->depthChanged); }
 
 API(int, CText, GetDepthChanged0, (Text *t)) { return t->depthChanged; }
 API(int, CText, GetTextureChanged0, (Text *t)) { return t->textureChanged; }
