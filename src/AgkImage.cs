@@ -169,21 +169,22 @@ namespace Evvedex
 		}
 
 		/// <summary>
-		/// The wrapper takes the pointer as given, with no null check, and releases it when it is
-		/// finalized.
+		/// The wrapper takes the pointer as given, with no null check. It does not release it: the
+		/// image stays with whoever made it.
 		/// </summary>
 		public AgkImage(IntPtr pImage)
 		{
 			ptrImage = pImage;
+			GC.SuppressFinalize(this);
 		}
 
 		/// <summary>
-		/// The pointer is looked up through Agk by ID. The resulting wrapper still releases that
-		/// pointer when it is finalized.
+		/// The pointer is looked up through Agk by ID. The resulting wrapper does not release it.
 		/// </summary>
 		public AgkImage(UInt32 ImageId)
 		{
 			ptrImage = Agk.GetImagePtr(ImageId);
+			GC.SuppressFinalize(this);
 		}
 
 		/// <summary>
@@ -230,9 +231,9 @@ namespace Evvedex
 		}
 
 		/// <summary>
-		/// Every instance releases its native image when finalized, including wrappers built from
-		/// an existing pointer, from an image ID, or by GetParent and Parent, which create a new
-		/// wrapper on each call.
+		/// A wrapper whose constructor made the native image releases it when finalized. Wrappers
+		/// built from an existing pointer or an image ID, such as those GetParent and Parent give,
+		/// release nothing.
 		/// </summary>
 		~AgkImage()
 		{

@@ -11,16 +11,19 @@ public class AgkSprite
 {    
     /// <summary>
     /// The native handle this wrapper forwards to. It is set once in a constructor and never
-    /// changes. Every instance releases it in the finalizer, whichever constructor made it.
+    /// changes. A wrapper whose constructor made the native sprite releases it in the finalizer.
     /// </summary>
     public IntPtr Sprite { get; }
     
     /// <summary>
-    /// Wraps a pointer the caller already holds. No native sprite is created here, but the
-    /// finalizer still passes this pointer to Sprite_ReleaseSprite when this wrapper is collected.
+    /// Wraps a pointer the caller already holds. No native sprite is created here, and this wrapper
+    /// does not release it when it is collected.
     /// </summary>
-    public AgkSprite(IntPtr pSprite) => 
+    public AgkSprite(IntPtr pSprite)
+    {
         Sprite = pSprite;
+        GC.SuppressFinalize(this);
+    }
     
     /// <summary>
     /// Creates a new native sprite through Sprite_CreateSprite0. This wrapper then holds the only
@@ -50,10 +53,9 @@ public class AgkSprite
         Sprite = Sprite_CreateSprite3(Image.Image);
     
     /// <summary>
-    /// Runs on the finalizer thread at a time the garbage collector chooses. Every wrapper calls
-    /// Sprite_ReleaseSprite on its pointer, including wrappers built from an existing pointer, such
-    /// as the ones returned by GetContactSprite2. Two wrappers around the same pointer therefore
-    /// release it twice.
+    /// Runs on the finalizer thread at a time the garbage collector chooses, only for a wrapper that
+    /// made its sprite. Wrappers built from an existing pointer, such as the ones returned by
+    /// GetContactSprite2, release nothing.
     /// </summary>
     ~AgkSprite() => 
         Sprite_ReleaseSprite(Sprite);
@@ -881,8 +883,7 @@ public class AgkSprite
     }
 
     /// <summary>
-    /// Wraps the other sprite's pointer in a new AgkSprite. That wrapper's finalizer will also
-    /// release the pointer.
+    /// Wraps the other sprite's pointer in a new AgkSprite, which does not release it.
     /// </summary>
     public AgkSprite GetContactSprite2() => new AgkSprite(Sprite_GetContactSprite2(Sprite));
 

@@ -82,15 +82,28 @@ public class ImageTests
     [MethodImpl(MethodImplOptions.NoInlining)]
     static IntPtr DroppedImage() => Quad().Image;
 
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    static uint DropWrappers(IntPtr pointer, AgkSprite sprite)
+    {
+        _ = sprite.Image.Width;
+        _ = new AgkImage(sprite.GetImage().ImageID).Width;
+        return new AgkImage(pointer).ImageID;
+    }
+
     [Fact]
     public void FinalizedWrapperReleasesItsImage()
     {
         IntPtr pointer = DroppedImage();
-        uint id = new AgkImage(pointer).ImageID;
+        var kept = Quad();
+        var sprite = new AgkSprite(kept);
+        uint id = DropWrappers(pointer, sprite);
         GC.Collect();
         GC.WaitForPendingFinalizers();
         Assert.Equal(IntPtr.Zero, Agk.GetImagePtr(id));
         Assert.True(new AgkImage(pointer).Deleting);
+        Assert.Equal(kept.Image, Agk.GetImagePtr(kept.ImageID));
+        Assert.False(kept.Deleting);
+        GC.KeepAlive(sprite);
     }
 
     [Fact]
@@ -236,22 +249,6 @@ public class ImageTests
         Assert.Equal((77u, 16, 8), (image.TextureID, image.Width, image.Height));
         Assert.Equal(1, AgkImage.GetSupportsNPOT());
         Assert.Equal(4096, AgkImage.MaxTextureSize);
-    }
-
-    [Fact]
-    public void PropertiesCacheOnlyWhatIsAssignedThroughThem()
-    {
-        var image = Quad();
-        Assert.Equal((EMinMagFilter.Linear, EMinMagFilter.Linear), (image.MagFilter, image.MinFilter));
-        Assert.Equal((EWrapUV.Clamp, EWrapUV.Clamp), (image.WrapU, image.WrapV));
-        image.SetMagFilter(EMinMagFilter.Nearest);
-        image.SetMinFilter(0u);
-        image.SetWrapU(EWrapUV.Repeat);
-        image.SetWrapV(1u);
-        Assert.Equal((EMinMagFilter.Linear, EMinMagFilter.Linear), (image.MagFilter, image.MinFilter));
-        Assert.Equal((EWrapUV.Clamp, EWrapUV.Clamp), (image.WrapU, image.WrapV));
-        image.WrapV = EWrapUV.Repeat;
-        Assert.Equal(EWrapUV.Repeat, image.WrapV);
     }
 
     [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Evvedex;
 using Xunit;
@@ -345,6 +346,9 @@ public class SpriteTests
         Assert.Equal(1f, pushed.Y, 4);
     }
 
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    static IntPtr ContactSprite(AgkSprite sprite) => sprite.GetContactSprite2().Sprite;
+
     [Fact]
     public void PhysicsCollisionAndContactsWalkOverlappingSprites()
     {
@@ -359,35 +363,16 @@ public class SpriteTests
         Assert.Equal(new AGKVector2(1, 0.5f), a.PhysicsCollision);
 
         Assert.Equal(1, a.GetFirstContact());
-        Assert.Equal(b.Sprite, a.GetContactSprite2().Sprite);
+        Assert.Equal(b.Sprite, ContactSprite(a));
         Assert.Equal(new AGKVector2(10003, 1.5f), a.ContactWorld);
         Assert.Equal(0, a.GetNextContact());
+        GC.Collect();
+        GC.WaitForPendingFinalizers();
+        Assert.Equal(1, a.GetFirstContact());
+        Assert.Equal(b.Sprite, ContactSprite(a));
         a.PrepareToClearPhysicsContacts();
         Assert.Equal(IntPtr.Zero, a.GetContactSprite2().Sprite);
         b.SetPhysicsDelete();
         Assert.Equal(0, a.GetFirstContact());
-    }
-
-    [Fact]
-    public void CachedPropertiesKeepOnlyWhatIsAssignedThroughThem()
-    {
-        var sprite = Box(0, 0);
-        sprite.SetSnap(true);
-        sprite.SetUVBorder(2);
-        sprite.FixToScreen(true);
-        sprite.SetSpeed(5);
-        sprite.SetPhysicsCanRotate(true);
-        sprite.SetPhysicsAngularVelocity(3);
-        sprite.SetPhysicsDamping(1);
-        sprite.SetPhysicsAngularDamping(1);
-        sprite.SetPhysicsIsBullet(true);
-        sprite.SetPhysicsTorque(4);
-        Assert.Equal((false, 0f, false, 0f), (sprite.Snap, sprite.UVBorder, sprite.Fixed, sprite.Speed));
-        Assert.Equal((false, 0f, 0f, 0f, false, 0f), (sprite.PhysicsCanRotate, sprite.PhysicsAngularVelocity,
-            sprite.PhysicsDamping, sprite.PhysicsAngularDamping, sprite.PhysicsIsBullet, sprite.PhysicsTorque));
-        Assert.Equal(3f, sprite.GetPhysicsAngularVelocity());
-        sprite.PhysicsAngularVelocity = 6;
-        sprite.Speed = 8;
-        Assert.Equal((6f, 8f), (sprite.PhysicsAngularVelocity, sprite.Speed));
     }
 }

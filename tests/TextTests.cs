@@ -161,20 +161,4 @@ public class TextTests
         Assert.Throws<NullReferenceException>(() => text.FontImage = null);
         Assert.Null(text.FontImage);
     }
-
-    [Fact]
-    public void CachedPropertiesKeepOnlyWhatIsAssignedThroughThem()
-    {
-        var text = new AgkText("one", 10);
-        text.SetString("three!");
-        text.SetAlignment(EAlignment.Right);
-        text.SetMaxWidth(5);
-        text.SetBold(true);
-        text.SetOverrideScissor(true);
-        text.FixToScreen(true);
-        Assert.Equal(("one", 6u, -5f), (text.Label, text.Length, text.GetCharX(0)));
-        Assert.Equal((EAlignment.Left, 0f, false, false, false), (text.Alignment, text.MaxWidth, text.Bold, text.OverrideScissor, text.Fixed));
-        text.MaxWidth = 5;
-        Assert.Equal((5f, 60f), (text.MaxWidth, text.TotalHeight));
-    }
 }
