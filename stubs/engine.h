@@ -18,6 +18,8 @@
 typedef struct { void **items; int count; } List;
 void list_add(List *list, void *item);
 void list_remove(List *list, void *item);
+/* A malloc'd copy of size bytes (one spare byte, so that size 0 gives a pointer too). */
+void *copy_of(const void *from, size_t size);
 
 /* The wrappers' finalizers release objects on their own thread: the shared tables take this. */
 extern pthread_mutex_t engine_lock;

@@ -44,10 +44,11 @@ Image *image_new(void)
 	return img;
 }
 
-static unsigned char *copy_bytes(const void *from, size_t size)
+void *copy_of(const void *from, size_t size)
 {
-	unsigned char *to = malloc(size + 1);
-	memcpy(to, from, size);
+	void *to = malloc(size + 1);
+	if (size)
+		memcpy(to, from, size);
 	return to;
 }
 
@@ -120,7 +121,7 @@ int image_load_file(Image *img, const char *file, int blackToAlpha)
 static void save_pixels(Image *img)
 {
 	free(img->saved);
-	img->saved = copy_bytes(img->pixels ? img->pixels : (unsigned char *)"", (size_t)img->width * img->height * 4);
+	img->saved = copy_of(img->pixels ? img->pixels : (unsigned char *)"", (size_t)img->width * img->height * 4);
 	img->savedWidth = img->width;
 	img->savedHeight = img->height;
 }
@@ -183,7 +184,7 @@ API(void, CImage, ReloadAllImages, (void))
 		Image *img = images.items[i];
 		if (img && img->saved)
 			set_pixels(img, img->savedWidth, img->savedHeight,
-			           copy_bytes(img->saved, (size_t)img->savedWidth * img->savedHeight * 4));
+			           copy_of(img->saved, (size_t)img->savedWidth * img->savedHeight * 4));
 	}
 	pthread_mutex_unlock(&engine_lock);
 }
@@ -210,7 +211,7 @@ API(void, CImage, OverrideTexture, (Image *img, unsigned texture, int width, int
 
 API(void, CImage, LoadFromData, (Image *img, int width, int height, const unsigned char *bits, int format))
 {
-	set_pixels(img, width, height, copy_bytes(bits, (size_t)width * height * 4));
+	set_pixels(img, width, height, copy_of(bits, (size_t)width * height * 4));
 }
 
 API(void, CImage, LoadSubRegionFromData, (Image *img, int x, int y, int width, int height, const unsigned char *bits, int format))
@@ -319,7 +320,7 @@ API(void, CImage, GenerateMipmaps, (Image *img)) { img->mipmap = 1; }
 API(void, CImage, CreateColorImage, (Image *img, unsigned red, unsigned green, unsigned blue, unsigned alpha))
 {
 	unsigned char pixel[4] = { red, green, blue, alpha };
-	set_pixels(img, 1, 1, copy_bytes(pixel, 4));
+	set_pixels(img, 1, 1, copy_of(pixel, 4));
 }
 
 API(void, CImage, CreateBlankImage, (Image *img, unsigned width, unsigned height, unsigned format, unsigned mipmap))
@@ -446,7 +447,7 @@ API(void, CImage, PreCache, (const char *file, float scaleX, float scaleY))
 	CacheEntry entry = { strdup(file), scaleX, scaleY };
 	entry.pixels = decode_scaled(file, scaleX, scaleY, &entry.width, &entry.height);
 	if (entry.pixels)
-		list_add(&cache, copy_bytes(&entry, sizeof entry));
+		list_add(&cache, copy_of(&entry, sizeof entry));
 	else
 		free(entry.file);
 }
@@ -462,7 +463,7 @@ API(int, CImage, LoadResized, (Image *img, const char *file, float scaleX, float
 		if (!strcmp(entry->file, file) && entry->scaleX == scaleX && entry->scaleY == scaleY) {
 			width = entry->width;
 			height = entry->height;
-			pixels = copy_bytes(entry->pixels, (size_t)width * height * 4);
+			pixels = copy_of(entry->pixels, (size_t)width * height * 4);
 		}
 	}
 	if (!pixels && !(pixels = decode_scaled(file, scaleX, scaleY, &width, &height)))

@@ -46,14 +46,6 @@ struct Sprite {
 static List sprites;    /* the live sprites, in order of creation */
 static unsigned lastSpriteID;
 
-static void *copy_of(const void *from, size_t size)
-{
-	void *to = malloc(size + 1);
-	if (size)
-		memcpy(to, from, size);
-	return to;
-}
-
 /* Makes array hold index + 1 items of size bytes, the new ones zero. */
 static void *grow(void *array, int *count, int index, size_t size)
 {
