@@ -10,6 +10,8 @@
 #include <stdlib.h>
 #include <string.h>
 
+#define PI 3.14159265358979f
+
 /* Defines cls_name and exports it under the engine's entry point "3DStestter::cls::name". */
 #define API(ret, cls, name, args) \
 	ret cls##_##name args __asm__("\"3DStestter::" #cls "::" #name "\""); \

@@ -6,7 +6,6 @@
 #include "engine.h"
 #include <math.h>
 
-#define PI 3.14159265358979f
 #define STEP (1.0f / 60)
 #define STAGES 8
 #define APPEND -2

@@ -5,8 +5,6 @@
  */
 #include "engine.h"
 
-#define PI 3.14159265358979f
-
 typedef struct { float x, y, width, angle; unsigned red, green, blue, alpha, bold, newline; } Char;
 
 typedef struct {
