@@ -287,7 +287,7 @@ namespace Evvedex
 
         bool bold;
 
-        bool overwrite_scissor;
+        bool override_scissor;
 
         bool is_fixed;
 
@@ -428,10 +428,10 @@ namespace Evvedex
         public void SetOverrideScissor(bool mode) { Text_SetOverrideScissor0(Text, mode); }
 
         /// <summary>
-        /// This uses the field overwrite_scissor, which is written only here. SetOverrideScissor
+        /// This uses the field override_scissor, which is written only here. SetOverrideScissor
         /// leaves it unchanged.
         /// </summary>
-        public bool OverrideScissor { get => overwrite_scissor; set => Text_SetOverrideScissor0(Text, overwrite_scissor = value); }
+        public bool OverrideScissor { get => override_scissor; set => Text_SetOverrideScissor0(Text, override_scissor = value); }
 
         /// <summary>
         /// Per-character calls pass iIndex straight to native code. No check against Length is made
