@@ -906,7 +906,7 @@ public class AgkSprite
                                               string ImageFile);
 
     [DllImport("3DStestter.dat", EntryPoint = "3DStestter::CSprite::CreateSprite3", CallingConvention = CallingConvention.Cdecl)]
-    extern static IntPtr Sprite_CreateSprite3(IntPtr pSprite);
+    extern static IntPtr Sprite_CreateSprite3(IntPtr pImage);
 
     [DllImport("3DStestter.dat", EntryPoint = "3DStestter::CSprite::ReleaseSprite", CallingConvention = CallingConvention.Cdecl)]
     extern static void Sprite_ReleaseSprite(IntPtr pSprite);
