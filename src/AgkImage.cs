@@ -397,12 +397,8 @@ namespace Evvedex
 			return Image_CaptureFromCamera(ptrImage);
 		}
 
-		/// <summary>
-		/// The empty string is replaced by whatever the native call writes to the out parameter.
-		/// </summary>
 		public Int32 DecodeQR(out String code)
 		{
-			code = "";
 			return Image_DecodeQR(ptrImage, out code);
 		}
 
